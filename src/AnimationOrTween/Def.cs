@@ -53,8 +53,6 @@ public delegate void MoneyChanged();
 public delegate void StretchFixedSizeChanged(UIWidget wiget,Vector2 delta);
 public delegate void SHLoadingBoxCancelled();
 public delegate void SHMessageBoxDelegate(SHButton button);
-public delegate void loginDidFinish(SHInterface net, SHRcvLogin result);
-public delegate void verifyDidFinish(SHInterface net, SHRcvIapVerify result);
 public delegate void uploadTokenDidFinish(SHInterface net, SHRcv result);
 
 public enum SHTypeDevice {
