@@ -30,6 +30,7 @@ public class CarControl : MonoBehaviour
         this.pointIndex_ = this.pointIndex;
         this.carPos_ = this.carPos;
         this.trackType_ = this.trackType;
+        this.targetTrackType = this.trackType;
         this.track = GameManager.Instance.track;
         this.SetCarPos();
         this.pointIndexLast = this.pointIndex;
