@@ -73,8 +73,9 @@ public class SHURL
 {
     /// <summary>
     /// 请求网站
+    /// The SH_URL_ROOT setting, read when the game starts, points it at another server.
     /// </summary>
-    public const string URL_ROOT = "http://203.0.113.10:17178";
+    public static string URL_ROOT = System.Environment.GetEnvironmentVariable("SH_URL_ROOT") ?? "http://203.0.113.10:17178";
     
     /// <summary>
     /// 公共部分内容

@@ -9,7 +9,7 @@ using UnityEngine;
 /// </summary>
 public class GameScene
 {
-    public const string Help = "Commands: start, tap, wait S, ok, share, leaderboard, quit";
+    public const string Help = "Commands: start, tap, wait S, ok, share, leaderboard, login, token TEXT, verify RECEIPT ORDER, notify TEXT, reward N, quit";
 
     private readonly List<GameObject> roots = new List<GameObject>();
     private readonly Dictionary<string, Action> taps;
@@ -98,7 +98,9 @@ public class GameScene
     public bool Execute(string line)
     {
         string[] words = line.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+        string text = (words.Length > 1) ? line.Trim().Substring(words[0].Length).Trim() : null;
         float seconds;
+        int rewards;
         if (words.Length == 1 && words[0] == "quit")
         {
             return false;
@@ -110,6 +112,26 @@ public class GameScene
         else if (words.Length == 2 && words[0] == "wait" && float.TryParse(words[1], NumberStyles.Float, CultureInfo.InvariantCulture, out seconds) && seconds >= 0)
         {
             Time.Advance(seconds);
+        }
+        else if (words.Length == 1 && words[0] == "login")
+        {
+            SHDataShare.Instance.Login(LoginDidFinish);
+        }
+        else if (words.Length > 1 && words[0] == "token")
+        {
+            SHDataShare.Instance.uploadToken(text);
+        }
+        else if (words.Length == 3 && words[0] == "verify")
+        {
+            Verify(words[1], words[2]);
+        }
+        else if (words.Length > 1 && words[0] == "notify")
+        {
+            SHDataShare.Instance.showNotification(text);
+        }
+        else if (words.Length == 2 && words[0] == "reward" && int.TryParse(words[1], out rewards))
+        {
+            DDAD.onTapjoyReward(rewards);
         }
         else
         {
@@ -131,6 +153,23 @@ public class GameScene
     public void Unload()
     {
         this.roots.ForEach(root => UnityEngine.Object.Destroy(root));
+    }
+
+    private static void LoginDidFinish(SHInterface net, SHRcvLogin result)
+    {
+        Console.WriteLine((result.status == SHStatus.statusSuccess) ? string.Format("Login: {0}, UID {1}, Nick {2}", result.status, result.game.UID, result.game.Nick) : "Login: " + result.status + ", " + result.message);
+    }
+
+    private static void Verify(string receipt, string order)
+    {
+        SHSendIapVerify data = new SHSendIapVerify();
+        data.fillData();
+        data.receipt = receipt;
+        data.type = SHTypeIapGoods.goodsLife;
+        data.orderID = order;
+        SHInterfaceShop shop = new SHInterfaceShop();
+        shop.verifyDelegate = (SHInterface net, SHRcvIapVerify result) => Console.WriteLine("Verify: {0}, {1} {2}", result.status, result.result, result.message);
+        shop.verify(data);
     }
 
     // A tap reaches the object only through the UICamera, as on the phone.

@@ -22,19 +22,11 @@ public class SceneTests : IDisposable
         this.scene.Unload();
     }
 
-    private static void RunUntil(Func<bool> done)
-    {
-        for (int frame = 0; frame < 600 && !done(); frame++)
-        {
-            Time.Advance(Time.deltaTime);
-        }
-    }
-
     // Taps Start and waits for play; the AI car then changes lanes only as planned here.
     private void Play(bool changeAtRightRound = false, int rightIndex = 0)
     {
         this.scene.Execute("start");
-        RunUntil(() => this.manager.gameState == GameState.Playing);
+        Setup.RunUntil(() => this.manager.gameState == GameState.Playing);
         foreach ((string field, object value) in new (string, object)[] { ("isChangeTrackAtRightRound", changeAtRightRound), ("rightChangeTrackPointIndex", rightIndex), ("isChangeTrackAtLeftRound", false) })
         {
             typeof(GameManager).GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).SetValue(this.manager, value);
@@ -45,9 +37,9 @@ public class SceneTests : IDisposable
     private void CrashAfterALap()
     {
         this.Play();
-        RunUntil(() => this.manager.currentScore > 0);
+        Setup.RunUntil(() => this.manager.currentScore > 0);
         this.scene.Execute("tap");
-        RunUntil(() => this.manager.gameState == GameState.Crash);
+        Setup.RunUntil(() => this.manager.gameState == GameState.Crash);
     }
 
     [Fact]
@@ -63,7 +55,7 @@ public class SceneTests : IDisposable
     {
         this.scene.Execute("start");
         string shown = "";
-        RunUntil(() =>
+        Setup.RunUntil(() =>
         {
             UILabel countDown = this.scene.panelGame.countDown;
             shown += (countDown.gameObject.activeSelf && !shown.EndsWith(countDown.text ?? "")) ? countDown.text : "";
@@ -80,7 +72,7 @@ public class SceneTests : IDisposable
         this.scene.Execute("tap");
         Assert.Equal(TrackType.INSIDE, this.manager.carOperate.trackType);
 
-        RunUntil(() => this.manager.gameState == GameState.Playing);
+        Setup.RunUntil(() => this.manager.gameState == GameState.Playing);
         this.scene.Execute("tap");
         Assert.Equal(TrackType.OUTSIDE, this.manager.carOperate.trackType);
     }
@@ -99,7 +91,7 @@ public class SceneTests : IDisposable
     {
         this.Play(true, 2);
         this.scene.Execute("tap");
-        RunUntil(() => this.manager.carAI.pointIndex >= 2);
+        Setup.RunUntil(() => this.manager.carAI.pointIndex >= 2);
         Assert.Equal(TrackType.OUTSIDE, this.manager.carAI.trackType);
 
         Time.Advance(0.45f);
@@ -112,7 +104,7 @@ public class SceneTests : IDisposable
     {
         PlayerPrefs.SetInt(SHConstant.kBestScore, 0);
         this.Play();
-        RunUntil(() => this.manager.currentScore > 0);
+        Setup.RunUntil(() => this.manager.currentScore > 0);
         Time.Advance(0.5f);
 
         Assert.Contains("Playing | PanelGame: score 1", this.scene.Describe());

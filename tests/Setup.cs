@@ -1,4 +1,7 @@
 using System;
+using System.Diagnostics;
+using System.Threading;
+using UnityEngine;
 using System.IO;
 using System.Runtime.CompilerServices;
 using Xunit;
@@ -14,8 +17,18 @@ static class Setup
         Environment.SetEnvironmentVariable("PLAYERPREFS_PATH", Path.Combine(Path.GetTempPath(), "wrongway-tests-" + Guid.NewGuid() + ".json"));
     }
 
-    // What the action prints, where the stand-ins report what a phone would show.
-    public static string Printed(Action action)
+    // Runs frames until done, for at most ten seconds, leaving time for replies to arrive.
+    public static void RunUntil(Func<bool> done)
+    {
+        for (Stopwatch watch = Stopwatch.StartNew(); !done() && watch.Elapsed.TotalSeconds < 10; Thread.Sleep(1))
+        {
+            Time.Advance(Time.deltaTime);
+        }
+    }
+
+    // What the action prints, where the stand-ins report what a phone would show; with until, the
+    // frames run until that is printed.
+    public static string Printed(Action action, string until = null)
     {
         TextWriter original = Console.Out;
         StringWriter printed = new StringWriter();
@@ -23,6 +36,10 @@ static class Setup
         try
         {
             action();
+            if (until != null)
+            {
+                RunUntil(() => printed.ToString().Contains(until));
+            }
         }
         finally
         {
