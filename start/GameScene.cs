@@ -12,7 +12,7 @@ public class GameScene
     public const string Help = "Commands: start, tap, wait S, ok, share, leaderboard, login, token TEXT, verify RECEIPT ORDER, notify TEXT, reward N, quit";
 
     private readonly List<GameObject> roots = new List<GameObject>();
-    private readonly Dictionary<string, Action> taps;
+    private readonly Dictionary<string, Action> commands;
     private readonly List<UILabel> labels = new List<UILabel>();
 
     public GameManager manager;
@@ -78,13 +78,14 @@ public class GameScene
         this.manager.as_score = Child("as_score", game).AddComponent<AudioSource>();
         this.manager.cameras = new Camera[] { mainCamera.AddComponent<Camera>(), nguiCamera.AddComponent<Camera>() };
 
-        this.taps = new Dictionary<string, Action>
+        this.commands = new Dictionary<string, Action>
         {
             { "start", () => Tap(buttonStart) },
             { "tap", () => Tap(touch) },
             { "ok", () => Tap(end.buttonOK) },
             { "share", () => Tap(this.buttonShare) },
             { "leaderboard", () => Tap(buttonLeaderboard) },
+            { "login", () => SHDataShare.Instance.Login(LoginDidFinish) },
         };
 
         // As a scene load does: Awake and OnEnable now, Start with the first frame.
@@ -105,17 +106,13 @@ public class GameScene
         {
             return false;
         }
-        if (words.Length == 1 && this.taps.ContainsKey(words[0]))
+        if (words.Length == 1 && this.commands.ContainsKey(words[0]))
         {
-            this.taps[words[0]]();
+            this.commands[words[0]]();
         }
         else if (words.Length == 2 && words[0] == "wait" && float.TryParse(words[1], NumberStyles.Float, CultureInfo.InvariantCulture, out seconds) && seconds >= 0)
         {
             Time.Advance(seconds);
-        }
-        else if (words.Length == 1 && words[0] == "login")
-        {
-            SHDataShare.Instance.Login(LoginDidFinish);
         }
         else if (words.Length > 1 && words[0] == "token")
         {

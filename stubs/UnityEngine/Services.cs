@@ -166,7 +166,8 @@ namespace UnityEngine
     }
 
     /// <summary>
-    /// Host-side, not Unity's: keeps what each OnGUI pass drew, and clicks a button of the next.
+    /// Keeps the text that each OnGUI pass drew; drawn and Click, which clicks a button of the next
+    /// pass, are host-side, not Unity's.
     /// </summary>
     public static class GUILayout
     {
