@@ -14,7 +14,9 @@ static class Setup
     [ModuleInitializer]
     internal static void UseOwnPlayerPrefs()
     {
-        Environment.SetEnvironmentVariable("PLAYERPREFS_PATH", Path.Combine(Path.GetTempPath(), "wrongway-tests-" + Guid.NewGuid() + ".json"));
+        string path = Path.Combine(Path.GetTempPath(), "wrongway-tests-" + Guid.NewGuid() + ".json");
+        Environment.SetEnvironmentVariable("PLAYERPREFS_PATH", path);
+        AppDomain.CurrentDomain.ProcessExit += (sender, e) => File.Delete(path);
     }
 
     // Runs frames until done, for at most ten seconds, leaving time for replies to arrive.
