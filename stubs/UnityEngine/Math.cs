@@ -7,8 +7,6 @@ namespace UnityEngine
 {
     public struct Vector2
     {
-        public float x;
-        public float y;
     }
 
     public struct Vector3
