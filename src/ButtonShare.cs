@@ -10,7 +10,7 @@ public class ButtonShare : MonoBehaviour
 
         // The screenshot is taken on press-down so the file exists before the click opens the
         // share sheet.
-        GameManager.Instance.CapturePicture(fileName, GameManager.Instance.cameras);
+        Destroy(GameManager.Instance.CapturePicture(fileName, GameManager.Instance.cameras));
     }
 
     void OnClick()

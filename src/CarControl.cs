@@ -129,7 +129,7 @@ public class CarControl : MonoBehaviour
                     this.trackType = this.targetTrackType;
                 }
 
-                this.transform.Translate(this.offsetX, 0, 0, Space.Self);
+                this.transform.Translate(this.carDirection == ClockWise.CW ? -this.offsetX : this.offsetX, 0, 0, Space.Self);
             }
             else if(this.targetTrackType == TrackType.OUTSIDE && this.trackType != TrackType.OUTSIDE)
             {        
@@ -141,7 +141,7 @@ public class CarControl : MonoBehaviour
                     this.trackType = this.targetTrackType;
                 }
 
-                this.transform.Translate(this.offsetX, 0, 0, Space.Self);
+                this.transform.Translate(this.carDirection == ClockWise.CW ? -this.offsetX : this.offsetX, 0, 0, Space.Self);
             }
         }
     }

@@ -229,8 +229,8 @@ public class GameManager : MonoBehaviour
     
     
     /// <summary>
-    /// Adds points every delta degrees from beginAngle, with the last point held at endAngle; delta
-    /// must be positive or the loop never ends.
+    /// Adds points every delta degrees from beginAngle, with the last point held at endAngle; a delta
+    /// of zero or less goes straight to endAngle.
     /// </summary>
     private void CreateTrack(Track t, List<Vector3> list)
     {
@@ -240,7 +240,7 @@ public class GameManager : MonoBehaviour
         while(true)
         {
             bool isEnd = false;
-            if(angle > t.endAngle)
+            if(angle > t.endAngle || t.delta <= 0)
             {
                 angle = t.endAngle;
                 isEnd = true;
@@ -320,6 +320,7 @@ public class GameManager : MonoBehaviour
             c.targetTexture = null;
         }
         RenderTexture.active = null;
+        Destroy(renderT);
         byte[] bytes = t.EncodeToPNG();
 
         string filePath = Application.temporaryCachePath + "/" + filename;

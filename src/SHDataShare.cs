@@ -143,12 +143,13 @@ public class SHDataShare
             SHLabelDataSource.SendNotification("kGolds");
         }
         
-        // Listeners fire once and are then removed, so each Login caller hears only the next
-        // result.
+        // Listeners are removed before they fire, so each Login caller hears only the next result,
+        // and one that calls Login again hears that login's result.
         if (loginEvent != null)
         {
-            loginEvent(net, result);
+            loginDidFinish listeners = loginEvent;
             loginEvent = null;
+            listeners(net, result);
         }
         // Runs after every login reply; it does nothing until a token is set and the UID is
         // non-zero.

@@ -40,7 +40,7 @@ public class Track : MonoBehaviour
         while(true)
         {
             bool isEnd = false;
-            if(angle > this.endAngle)
+            if(angle > this.endAngle || this.delta <= 0)
             {
                 angle = this.endAngle;
                 isEnd = true;

@@ -2,6 +2,7 @@ using System;
 using System.Buffers.Binary;
 using System.IO;
 using System.Reflection;
+using System.Threading.Tasks;
 using UnityEngine;
 using Xunit;
 
@@ -97,6 +98,33 @@ public class SceneTests : IDisposable
         Time.Advance(0.45f);
         Assert.Equal(TrackType.INSIDE, this.manager.carAI.trackType);
         Assert.False(this.manager.carOperate.isCrash);
+    }
+
+    [Fact]
+    public void AClockwiseAICarSlidesTowardsItsNewLane()
+    {
+        this.Play();
+        this.manager.carAI.carDirection = ClockWise.CW;
+        this.manager.CarAIChangeTrack();
+        float widest = 0;
+        Setup.RunUntil(() =>
+        {
+            widest = Math.Max(widest, this.manager.carAI.transform.position.x);
+            return this.manager.carAI.trackType == TrackType.INSIDE;
+        });
+
+        // On the right-hand straight the outside lane is x = 32 and the inside lane x = 28; the car
+        // never goes wider than its old lane.
+        Assert.InRange(widest, 28f, 32.1f);
+        Assert.Equal(28, this.manager.carAI.transform.position.x, 1);
+    }
+
+    [Fact]
+    public async Task ATrackGizmoWithNoStepEnds()
+    {
+        this.manager.trackUp.delta = 0;
+        Task draw = Task.Run(() => this.manager.trackUp.gameObject.SendMessage("OnDrawGizmos"));
+        Assert.Same(draw, await Task.WhenAny(draw, Task.Delay(5000)));
     }
 
     [Fact]

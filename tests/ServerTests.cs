@@ -106,6 +106,19 @@ public class ServerTests : IDisposable
     }
 
     [Fact]
+    public void AListenerThatLogsInAgainAfterAFailureHearsTheSecondResult()
+    {
+        SHURL.URL_ROOT = "http://127.0.0.1:" + FreePort();
+        SHDataShare.Instance.Login((SHInterface net, SHRcvLogin result) =>
+        {
+            SHURL.URL_ROOT = this.serverURL;
+            SHDataShare.Instance.Login(this.LoginDidFinish);
+        });
+        Setup.RunUntil(() => this.logins > 0);
+        Assert.Equal(SHStatus.statusSuccess, this.lastLogin.status);
+    }
+
+    [Fact]
     public void ATokenGivenBeforeAnyUidIsSentAfterTheNextLogin()
     {
         GameScene scene = new GameScene();
