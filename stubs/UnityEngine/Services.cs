@@ -237,14 +237,12 @@ namespace UnityEngine
         {
             this.width = width;
             this.height = height;
-            this.depth = depth;
             this.pixels = new byte[width * height * 3];
         }
 
         public static RenderTexture active { get; set; }
         public int width { get; private set; }
         public int height { get; private set; }
-        public int depth { get; private set; }
     }
 
     public class Texture2D : Object
