@@ -6,9 +6,9 @@ using System.Collections.Generic;
 /// </summary>
 public class CarControl : MonoBehaviour
 {
-    private int pointIndex_;
-    private float carPos_;
-    private TrackType trackType_;
+    private int startPointIndex;
+    private float startCarPos;
+    private TrackType startTrackType;
 
     public int pointIndex;
     public int pointIndexLast;
@@ -27,9 +27,9 @@ public class CarControl : MonoBehaviour
 	void Start ()
     {
         // Starting values are kept so CarReset can restore them for a new round.
-        this.pointIndex_ = this.pointIndex;
-        this.carPos_ = this.carPos;
-        this.trackType_ = this.trackType;
+        this.startPointIndex = this.pointIndex;
+        this.startCarPos = this.carPos;
+        this.startTrackType = this.trackType;
         this.targetTrackType = this.trackType;
         this.track = GameManager.Instance.track;
         this.SetCarPos();
@@ -44,10 +44,10 @@ public class CarControl : MonoBehaviour
     /// </summary>
     private void CarReset()
     {
-        this.pointIndex = this.pointIndex_;
-        this.carPos = this.carPos_;
-        this.trackType = this.trackType_;
-        this.targetTrackType = this.trackType_;
+        this.pointIndex = this.startPointIndex;
+        this.carPos = this.startCarPos;
+        this.trackType = this.startTrackType;
+        this.targetTrackType = this.startTrackType;
         
         this.rigidbody.useGravity = false;
         this.isCrash = false;
@@ -166,14 +166,14 @@ public class CarControl : MonoBehaviour
                 this.pointIndex = 0;
             }
 
-            float temp = 0;
+            float segmentEnd = 0;
             while(true)
             {
                 Vector3 dir = this.track[this.pointIndex+1] - this.track[this.pointIndex];
                 float distance = dir.magnitude;
-                temp += distance;
+                segmentEnd += distance;
 
-                if(temp < this.carPos)
+                if(segmentEnd < this.carPos)
                 {
                     this.pointIndex++;
                     if(this.pointIndex == this.track.Count - 1)
@@ -186,7 +186,7 @@ public class CarControl : MonoBehaviour
                     dir = dir.normalized;
                     // Remaining distance becomes distance within this segment, e.g. 8 of 10 along
                     // gives ratio 0.8.
-                    float ratio = 1 - (temp - this.carPos)/distance;
+                    float ratio = 1 - (segmentEnd - this.carPos)/distance;
                     this.carPos = distance * ratio;
                     this.transform.position = this.track[this.pointIndex] + dir * this.carPos;
                     this.transform.LookAt(this.transform.position + dir);
@@ -203,14 +203,14 @@ public class CarControl : MonoBehaviour
                 this.pointIndex = this.track.Count - 1;
             }
 
-            float temp = 0;
+            float segmentEnd = 0;
             while(true)
             {
                 Vector3 dir = this.track[this.pointIndex-1] - this.track[this.pointIndex];
                 float distance = dir.magnitude;
-                temp += distance;
+                segmentEnd += distance;
 
-                if(temp < this.carPos)
+                if(segmentEnd < this.carPos)
                 {
                     this.pointIndex--;
                     if(this.pointIndex == 0)
@@ -221,7 +221,7 @@ public class CarControl : MonoBehaviour
                 else
                 {
                     dir = dir.normalized;
-                    float ratio = 1 - (temp - this.carPos)/distance;
+                    float ratio = 1 - (segmentEnd - this.carPos)/distance;
                     this.carPos = distance * ratio;
                     this.transform.position = this.track[this.pointIndex] + dir * this.carPos;
                     this.transform.LookAt(this.transform.position + dir);
