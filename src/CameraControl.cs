@@ -12,11 +12,11 @@ public class CameraControl : MonoBehaviour
 
         // Moves the camera along its view line so a targetSize span fits, widened for screens
         // wider than 3:2, e.g. 16:9 moves it about 0.84 times as far.
-        float dis = targetSize / Vector3.Distance(transform.position, target.position);
-        dis *= (float)Screen.width / Screen.height / 1.5f;
-        float f = targetSize / dis;
+        float ratio = targetSize / Vector3.Distance(transform.position, target.position);
+        ratio *= (float)Screen.width / Screen.height / 1.5f;
+        float distance = targetSize / ratio;
 
 		transform.position = target.position;
-        transform.Translate(0, 0, -f, Space.Self);
+        transform.Translate(0, 0, -distance, Space.Self);
 	}
 }

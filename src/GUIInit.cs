@@ -22,14 +22,14 @@ public class GUIInit : MonoBehaviour
     {
         bool isSupportedHd = SHUtility.isHdSupported();
 
-        string modePrex = (isSupportedHd) ? "HD" : "SD";
+        string modeSuffix = (isSupportedHd) ? "HD" : "SD";
         string atlasPath = (isSupportedHd) ? (SHConstant.pathAtlasHD) : (SHConstant.pathAtlasSD);
 
         // Asset names are built as folder + kind + "_HD" or "_SD"; they must exist under
         // Resources.
-        this.atlasGUIRef.replacement = Resources.Load(atlasPath + "GUI/"   + "GUI_"    + modePrex, typeof(UIAtlas)) as UIAtlas;
-        this.fontB1Ref.replacement   = Resources.Load(atlasPath + "Font/"  + "Font_B1_"+ modePrex, typeof(UIFont)) as UIFont;
-        this.fontB2Ref.replacement   = Resources.Load(atlasPath + "Font/"  + "Font_B2_"+ modePrex, typeof(UIFont)) as UIFont;
-        this.fontGRef.replacement    = Resources.Load(atlasPath + "Font/"  + "Font_G_" + modePrex, typeof(UIFont)) as UIFont;
+        this.atlasGUIRef.replacement = Resources.Load(atlasPath + "GUI/"   + "GUI_"    + modeSuffix, typeof(UIAtlas)) as UIAtlas;
+        this.fontB1Ref.replacement   = Resources.Load(atlasPath + "Font/"  + "Font_B1_"+ modeSuffix, typeof(UIFont)) as UIFont;
+        this.fontB2Ref.replacement   = Resources.Load(atlasPath + "Font/"  + "Font_B2_"+ modeSuffix, typeof(UIFont)) as UIFont;
+        this.fontGRef.replacement    = Resources.Load(atlasPath + "Font/"  + "Font_G_" + modeSuffix, typeof(UIFont)) as UIFont;
     }
 }
