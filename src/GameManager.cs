@@ -197,8 +197,8 @@ public class GameManager : MonoBehaviour
 
         SHUtility.AutoLoadInterstitial();
 
-        int bestSource = PlayerPrefs.GetInt(SHConstant.kBestScore);
-        SHUtility.SumitGameCenter(bestSource);
+        int bestScore = PlayerPrefs.GetInt(SHConstant.kBestScore);
+        SHUtility.SubmitGameCenter(bestScore);
     }
     
     /// <summary>

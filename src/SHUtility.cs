@@ -23,7 +23,7 @@ public class SHUtility
     /// Reports to the leaderboard only when signed in; a reported score is kept under
     /// kReportedScore.
     /// </summary>
-    public static void SumitGameCenter(int score)
+    public static void SubmitGameCenter(int score)
     {
         if (!Social.localUser.authenticated)
         {

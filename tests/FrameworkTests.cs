@@ -30,16 +30,16 @@ public class FrameworkTests
     }
 
     [Fact]
-    public void SumitGameCenterReportsOnlyWhenSignedIn()
+    public void SubmitGameCenterReportsOnlyWhenSignedIn()
     {
         Social.Active = new Local();
         PlayerPrefs.SetInt(SHConstant.kReportedScore, 0);
 
-        SHUtility.SumitGameCenter(7);
+        SHUtility.SubmitGameCenter(7);
         Assert.Equal(0, PlayerPrefs.GetInt(SHConstant.kReportedScore));
 
         Social.localUser.Authenticate(null);
-        SHUtility.SumitGameCenter(7);
+        SHUtility.SubmitGameCenter(7);
         Assert.Equal(7, PlayerPrefs.GetInt(SHConstant.kReportedScore));
         Assert.Contains(SHConstant.idleaderboard + ": 7", Setup.Printed(Social.ShowLeaderboardUI));
     }
