@@ -296,13 +296,13 @@ public class GameManager : MonoBehaviour
 
 
     /// <summary>
-    /// Renders all cameras into a 640-high texture keeping the screen aspect, e.g. 1920x1080 gives
-    /// width about 1137.
+    /// Renders all cameras into a texture of the design height keeping the screen aspect, e.g.
+    /// 1920x1080 gives width about 1137.
     /// </summary>
     public Texture2D CapturePicture(string filename, Camera[] cameras)  
     {
-        float width = Screen.width * (640f/Screen.height);
-        Rect rect = new Rect(0, 0, width, 640);
+        float width = Screen.width * (SHConstant.designHeight/Screen.height);
+        Rect rect = new Rect(0, 0, width, SHConstant.designHeight);
         RenderTexture renderT = new RenderTexture((int)rect.width, (int)rect.height, 32);
         foreach(var c in cameras)
         {

@@ -2,7 +2,7 @@ public class SHConstant
 {
     
     /// <summary>
-    /// A UID of 0 means no account; the code tests against the literal 0.
+    /// A UID of 0 means no account.
     /// </summary>
     public const int invalidatedUID = 0;
 

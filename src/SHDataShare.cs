@@ -129,7 +129,7 @@ public class SHDataShare
             // stored only when the local UID is 0.
             SHUserGame game = null;
             SHUserGame.deserialize(out game);
-            if (0 == game.UID)
+            if (SHConstant.invalidatedUID == game.UID)
             {
                 game.UID = result.game.UID;
                 game.Nick = result.game.Nick;
@@ -139,8 +139,8 @@ public class SHDataShare
 
             rcvLogin = result;
 
-            SHLabelDataSource.SendNotification("kCoins");
-            SHLabelDataSource.SendNotification("kGolds");
+            SHLabelDataSource.SendNotification(SHConstant.kCoins);
+            SHLabelDataSource.SendNotification(SHConstant.kGolds);
         }
         
         // Listeners are removed before they fire, so each Login caller hears only the next result,
@@ -159,7 +159,7 @@ public class SHDataShare
 
     public bool isNeedLogin()
     {
-        return 0 == rcvLogin.game.UID;
+        return SHConstant.invalidatedUID == rcvLogin.game.UID;
     }
     
     static bool m_bAppInited = false;
@@ -189,7 +189,7 @@ public class SHDataShare
         {
             return;
         }
-        if (0 != rcvLogin.game.UID)
+        if (SHConstant.invalidatedUID != rcvLogin.game.UID)
         {
             _uploadToken();
         }
@@ -201,7 +201,7 @@ public class SHDataShare
     public void uploadToken(string token)
     {
         this.token = token;
-        if (0 != rcvLogin.game.UID)
+        if (SHConstant.invalidatedUID != rcvLogin.game.UID)
         {
             _uploadToken();
         }
