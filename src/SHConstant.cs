@@ -128,7 +128,6 @@ public class SHURL
         string versionEscapeURL = UnityEngine.WWW.EscapeURL(data.version);
 
         // Placeholders in order: language, device type, uid, session ID, version.
-        string fields = string.Format(SHURL.URL_FIELDS_COMMON, data.languageCode, data.deviceType, data.uid, data.sessionID, versionEscapeURL);
-        return fields;
+        return string.Format(SHURL.URL_FIELDS_COMMON, data.languageCode, data.deviceType, data.uid, data.sessionID, versionEscapeURL);
     }
 }
