@@ -13,7 +13,7 @@ public class SHConstant
     public const int dailySecs = 86400;
 
     // 显示层次
-    public const int depthMessageDialg = 100;
+    public const int depthMessageDialog = 100;
     /// <summary>
     /// Dialog depths: messages at 100 stay above full-screen dialogs at 10.
     /// </summary>

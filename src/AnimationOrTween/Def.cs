@@ -50,7 +50,7 @@ public enum GameState{
 }
 public delegate void MoneyChanged();
 
-public delegate void StretchFixedSizeChanged(UIWidget wiget,Vector2 delta);
+public delegate void StretchFixedSizeChanged(UIWidget widget,Vector2 delta);
 public delegate void SHLoadingBoxCancelled();
 public delegate void SHMessageBoxDelegate(SHButton button);
 public delegate void uploadTokenDidFinish(SHInterface net, SHRcv result);
