@@ -77,23 +77,9 @@ namespace UnityEngine
         }
     }
 
-    /// <summary>
-    /// Columns: the three axes and the translation.
-    /// </summary>
+    // Only handed to Gizmos, which draws nothing here, so it holds nothing.
     public struct Matrix4x4
     {
-        public Vector3 column0;
-        public Vector3 column1;
-        public Vector3 column2;
-        public Vector3 column3;
-
-        internal Matrix4x4(Vector3 column0, Vector3 column1, Vector3 column2, Vector3 column3)
-        {
-            this.column0 = column0;
-            this.column1 = column1;
-            this.column2 = column2;
-            this.column3 = column3;
-        }
     }
 
     public static class Mathf
