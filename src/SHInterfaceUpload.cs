@@ -27,9 +27,6 @@ public class SHInterfaceUpload : SHInterface
 		transform.Unused = true;
 	}
 
-	/// <summary>
-	/// Uploads the token.
-	/// </summary>
 	/// <param name="data">the token and the device</param>
     public void uploadToken(SHSendToken data)
     {
